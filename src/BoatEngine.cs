@@ -174,13 +174,13 @@ public class BoatEngine : MonoBehaviour
     }
 
     /// <summary>
-    /// All four limits at 1 means no direction is restricted. The result is passed to the visuals
-    /// under the collision argument.
+    /// True when land limits any direction, that is when a limit is below 1. The result is passed
+    /// to the visuals under the collision argument.
     /// </summary>
     public bool BoatIsInCollision()
     {
-        return inputLimitation.frontPower == 1 && inputLimitation.backPower == 1
-            && inputLimitation.leftPower == 1 && inputLimitation.rightPower == 1;
+        return inputLimitation.frontPower != 1 || inputLimitation.backPower != 1
+            || inputLimitation.leftPower != 1 || inputLimitation.rightPower != 1;
     }
 
     public float GetBoatSpeed()

@@ -1,0 +1,5 @@
+public enum AnchorPhase
+{
+    Drop,
+    Lift
+}

@@ -1,0 +1,6 @@
+public enum BoatCategory
+{
+    Tanker,
+    Cruise,
+    Container
+}

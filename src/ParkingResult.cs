@@ -1,0 +1,7 @@
+public enum ParkingResult
+{
+    Outside,
+    OnParking,
+    WrongWay,
+    Correct
+}

@@ -1,0 +1,6 @@
+public enum PrecipitationLevel
+{
+    Light,
+    Medium,
+    Heavy
+}

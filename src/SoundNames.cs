@@ -1,0 +1,5 @@
+public enum SoundNames
+{
+    BoatHit,
+    RadarWarning
+}

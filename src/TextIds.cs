@@ -1,0 +1,5 @@
+public enum TextIds
+{
+    OutOfFuel,
+    EngineFailure
+}
