@@ -149,9 +149,9 @@ namespace UnityEngine
         /// </summary>
         public void StartCoroutine(IEnumerator routine)
         {
-            Routine started = new Routine { steps = routine };
-            routines.Add(started);
-            Advance(started);
+            Routine first = new Routine { steps = routine };
+            routines.Add(first);
+            Advance(first);
         }
 
         public void Invoke(string methodName, float time)
@@ -242,8 +242,13 @@ namespace UnityEngine
             get { return parent == null ? localPosition : parent.position + parent.rotation * Vector3.Scale(parent.lossyScale, localPosition); }
             set
             {
-                Vector3 local = parent == null ? value : Quaternion.Inverse(parent.rotation) * (value - parent.position);
-                Vector3 scale = parent == null ? new Vector3(1, 1, 1) : parent.lossyScale;
+                if (parent == null)
+                {
+                    localPosition = value;
+                    return;
+                }
+                Vector3 local = Quaternion.Inverse(parent.rotation) * (value - parent.position);
+                Vector3 scale = parent.lossyScale;
                 localPosition = new Vector3(local.x / scale.x, local.y / scale.y, local.z / scale.z);
             }
         }
