@@ -14,6 +14,7 @@ public class ColliderHit : MonoBehaviour
     /// </summary>
     public float CheckCollisionStatus()
     {
+        allColliders.RemoveAll(c => c == null || !c.enabled || !c.gameObject.activeInHierarchy);
         if (allColliders.Count > 0)
         {
             for (int i = 0; i < allColliders.Count; i++)
@@ -32,7 +33,7 @@ public class ColliderHit : MonoBehaviour
 
     void OnTriggerExit(Collider other)
     {
-        // Colliders destroyed or disabled while inside are not removed here.
+        // Colliders destroyed or disabled while inside get no exit; CheckCollisionStatus drops them.
         allColliders.Remove(other);
     }
 }

@@ -39,6 +39,16 @@ public class ParkingTests : SceneTest
         level.parking.Enable();
         Level.Run(1.1f);
         Assert.Equal(count + 1, results.Count);
+
+        // A collider disabled or destroyed inside the spot gets no exit call.
+        hull.enabled = false;
+        Level.Run(1.1f);
+        Assert.Equal(ParkingResult.Outside, results[^1].result);
+        GameObject crate = Level.Box("Crate", Vector3.zero, new Vector3(1, 1, 1));
+        level.parking.floor.gameObject.SendMessage("OnTriggerEnter", crate.GetComponent<Collider>());
+        Object.Destroy(crate);
+        Level.Run(1.1f);
+        Assert.Equal(ParkingResult.Outside, results[^1].result);
     }
 
     [Fact]

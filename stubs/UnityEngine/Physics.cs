@@ -49,6 +49,7 @@ namespace UnityEngine
 
     public class Collider : Component
     {
+        public bool enabled = true;
     }
 
     public class BoxCollider : Collider
