@@ -31,8 +31,7 @@ public class BoatCharacteristicList
     public static List<BoatName> GetBoats(BoatCategory category)
     {
         List<BoatName> boats = new List<BoatName>();
-        List<BoatCharacteristic> bodies = new List<BoatCharacteristic>();
-        bodies = boatCharacteristicList.Where(cond => cond.boatCategory == category).ToList();
+        List<BoatCharacteristic> bodies = boatCharacteristicList.Where(cond => cond.boatCategory == category).ToList();
         bodies = bodies.OrderBy(cond => cond.cargoCapacity).ToList();
 
         for (int i = 0; i < bodies.Count; i++)

@@ -482,8 +482,7 @@ public class BoatEngine : MonoBehaviour
     {
         // Quadratic drag against motion. At 10 m/s with a coefficient of 0.7, the opposing force
         // is 70.
-        Vector3 horizontalDrag = horizontalDragCoef * Velocity.magnitude * Velocity.magnitude * -Velocity.normalized;
-        return horizontalDrag;
+        return horizontalDragCoef * Velocity.magnitude * Velocity.magnitude * -Velocity.normalized;
     }
 
     public GameObject GetInteriorCamera()
