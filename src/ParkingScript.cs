@@ -56,7 +56,7 @@ public class ParkingScript : MonoBehaviour
     private void Update()
     {
         elapsedUpdateParkingTime += Time.deltaTime;
-        if ((elapsedUpdateParkingTime) >= (updateParkingTime))
+        if (elapsedUpdateParkingTime >= updateParkingTime)
         {
             // Resetting to 0 rather than subtracting drops the overshoot, so checks drift slightly
             // later than one per second.
