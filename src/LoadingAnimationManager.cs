@@ -31,7 +31,7 @@ public class LoadingAnimationManager : MonoBehaviour
 
     private bool useAnimation = false;
     private string graphicForLoad;
-    private Vector3 topPosition = new Vector3(0, 0, 0);
+    private Vector3 topPosition = Vector3.zero;
     private CanvasGroup popupCanvasGroup;
 
     /// <summary>
