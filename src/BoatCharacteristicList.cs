@@ -31,8 +31,8 @@ public class BoatCharacteristicList
     public static List<BoatName> GetBoats(BoatCategory category)
     {
         List<BoatName> boats = new List<BoatName>();
-        List<BoatCharacteristic> bodies = boatCharacteristicList.Where(cond => cond.boatCategory == category).ToList();
-        bodies = bodies.OrderBy(cond => cond.cargoCapacity).ToList();
+        List<BoatCharacteristic> bodies = boatCharacteristicList.Where(entry => entry.boatCategory == category).ToList();
+        bodies = bodies.OrderBy(entry => entry.cargoCapacity).ToList();
 
         for (int i = 0; i < bodies.Count; i++)
         {
@@ -44,18 +44,18 @@ public class BoatCharacteristicList
     public static int GetMinCapacity(BoatCategory category)
     {
         // Throws if the category has no boats, since Min on an empty sequence of int throws.
-        return boatCharacteristicList.Where(cond => cond.boatCategory == category).Min(cond => cond.cargoCapacity);
+        return boatCharacteristicList.Where(entry => entry.boatCategory == category).Min(entry => entry.cargoCapacity);
     }
 
     public static int GetMaxCapacity(BoatCategory category)
     {
         // Same empty-category exception as GetMinCapacity; for Container this is 18300.
-        return boatCharacteristicList.Where(cond => cond.boatCategory == category).Max(cond => cond.cargoCapacity);
+        return boatCharacteristicList.Where(entry => entry.boatCategory == category).Max(entry => entry.cargoCapacity);
     }
 
     public static int GetBoatCapacity(BoatName boat)
     {
         // Throws if the boat is not in the table; with duplicate names the first entry wins.
-        return boatCharacteristicList.Where(cond => cond.boatName == boat).First().cargoCapacity;
+        return boatCharacteristicList.Where(entry => entry.boatName == boat).First().cargoCapacity;
     }
 }
